@@ -151,6 +151,6 @@ public class App : CmdLineApp
       writer.WriteLine("{0}", line);
       }/*WriteLine*/
 
-   }/*end of class App
+   }/*end of class App*/
 /*------------------------------------------------------------------------*/
 } // Shell.NET.Uniq
